@@ -1,6 +1,8 @@
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
+using GALREVAN.Framework.ApiUtils.Utils;
+using GALREVAN.RoyaltyFundsMng.Business.ImportRoyaltyStandardService;
 
 /// <summary>
 ///   Class Program
@@ -17,6 +19,9 @@ internal class Program
 
         // Add services to the container.
         builder.Services.AddControllers();
+        builder.Services.AddApiVersioning();
+        builder.Services.AddScoped<IHttpRequestHelper, HttpRequestHelper>();
+        builder.Services.AddScoped<IImportRoyaltyStandardService, ImportRoyaltyStandardService>();
 
         // Learn more about configuring Swagger/OpenAPI at https://aka.ms/aspnetcore/swashbuckle
         builder.Services.AddEndpointsApiExplorer();
