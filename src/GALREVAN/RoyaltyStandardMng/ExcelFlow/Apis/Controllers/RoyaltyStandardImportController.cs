@@ -87,7 +87,7 @@ namespace GALREVAN.RoyaltyStandardMng.ExcelFlow.Apis.Controllers
         {
             return await ExecuteFunction(async (user, applicationId) =>
             {
-                string fileName = "Mau_NhapKhau";
+                string fileName = "Mau_NhapKhau.xlsx";
                 var ms = await _importRoyaltyStandardService.DownloadTemplateExcel();
                 if (ms != null)
                 {
