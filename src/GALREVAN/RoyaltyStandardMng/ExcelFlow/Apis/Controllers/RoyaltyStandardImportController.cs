@@ -57,8 +57,8 @@ namespace GALREVAN.RoyaltyStandardMng.ExcelFlow.Apis.Controllers
             return await ExecuteFunction(async (user, applicationId) =>
             {
                 var userId = applicationId ?? user.ApplicationId;
-                string webRootPath = _environment.ContentRootPath;
-                string folderPath = Path.Combine(webRootPath, "wwwroot", "imports", userId.ToString());
+                string contentRootPath = _environment.ContentRootPath;
+                string folderPath = Path.Combine(contentRootPath, "wwwroot", "imports", userId.ToString());
                 if (!Directory.Exists(folderPath))
                 {
                     Directory.CreateDirectory(folderPath);
