@@ -65,15 +65,13 @@ namespace GALREVAN.RoyaltyStandardMng.ExcelFlow.Apis.Controllers
                 }
 
                 var file = model.File;
-                var categoryType = model.CategoryType;
                 var filePath = Path.Combine(folderPath, Path.GetFileName(file.FileName));
 
                 using (FileStream stream = System.IO.File.Create(filePath))
                 {
                     file.CopyTo(stream);
                 }
-                var response = await _importRoyaltyStandardService.ImportExcel(userId, filePath, categoryType);
-                return response;
+                return await _importRoyaltyStandardService.ImportExcel(userId, filePath, model.CategoryType);
             });
         }
 
