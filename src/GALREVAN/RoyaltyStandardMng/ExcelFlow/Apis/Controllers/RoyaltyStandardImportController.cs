@@ -45,7 +45,7 @@ namespace GALREVAN.RoyaltyStandardMng.ExcelFlow.Apis.Controllers
         }
 
         /// <summary>
-        /// asyncImportExcel
+        /// ImportExcel
         /// </summary>
         /// <param name="model">model</param>        
         /// <returns></returns>
@@ -76,7 +76,7 @@ namespace GALREVAN.RoyaltyStandardMng.ExcelFlow.Apis.Controllers
         }
 
         /// <summary>
-        /// asyncDownloadTemplateExcel
+        /// DownloadTemplateExcel
         /// </summary>
         /// <returns></returns>
         [HttpPost]
